@@ -114,7 +114,7 @@ public class GameplayController : Singleton<GameplayController>
             GameObject bottomBorder = segment.transform.FindChild("borderBottom").gameObject;
             // After a death the player spawns in place with the entry animation marked done. On a
             // fresh run the player is placed at y = -3.5 for the intro.
-            if (DisableOnDeath.died)
+            if (UIController.died)
             {
                 player = Instantiate(playerPrefab, new Vector3(0, bottomBorder.transform.position.y + gs.playerStartingHeight, 0), Quaternion.identity) as GameObject;
 				mCamera.transform.position = new Vector3(0, player.transform.position.y + mCamera.orthographicSize - gs.playerHeightOnScreen, mCamera.transform.position.z);

@@ -1,0 +1,9 @@
+/// <summary>
+/// What a leaderboard or an achievement counts.
+/// </summary>
+public enum HighScoreEvent
+{
+	level,
+	deaths,
+	game_finished
+}
