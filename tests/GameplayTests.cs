@@ -24,6 +24,8 @@ public class GameplayTests
 		Assert.Equal("level2_0", TerrainSpawner.Instance.currSegment.name);
 		Assert.Equal(0, TerrainSpawner.Instance.currSegment.GetComponent<SegmentScript>().bottomPos);
 		Assert.Equal(GameSettings.Instance.playerStartingHeight, Play.Player.transform.position.y);
+		Level.Tap("start");
+		Assert.False(Play.Player.GetComponent<Animation>().isPlaying);
 	}
 
 	[Fact]

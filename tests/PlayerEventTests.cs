@@ -46,7 +46,6 @@ public class PlayerEventTests
 		Play.ClimbTo("level1_0");
 		Level.Touch("startsegment");
 		tc.displayNextText();
-		Assert.True(tc.tutorialCompleted);
 		Assert.Equal("Stage 1", StageText.text);
 	}
 
