@@ -13,9 +13,10 @@ public static class Level
 	public const int Levels = 4;
 	public const float SegmentHeight = 10;
 
-	/// <summary>The first scene: the services, made once, then the level.</summary>
+	/// <summary>A phone's screen; the first scene: the services, made once, then the level.</summary>
 	public static void Boot()
 	{
+		(Screen.width, Screen.height, Screen.dpi) = (1080, 1920, 400);
 		Engine.scenes[Name] = Build;
 		GameObject services = new GameObject("Services");
 		services.AddComponent<KeyHolder>();

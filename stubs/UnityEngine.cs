@@ -384,10 +384,11 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return touches[index]; }
 	}
 
+	/// <summary>The device's screen, set by the host.</summary>
 	public static class Screen
 	{
-		public static int width = 1080, height = 1920;
-		public static float dpi = 400;
+		public static int width, height;
+		public static float dpi;
 	}
 
 	public class Camera : Behaviour
