@@ -95,7 +95,7 @@ public class PlayerEventTests
 	public void FinishShowsTheEndPanelAndPauses()
 	{
 		Play.Fresh();
-		PlayerPrefs.SetInt("SavedLevel", Level.Levels - 1);
+		PlayerPrefs.SetInt(KeyHolder.Instance.savedLevel, Level.Levels - 1);
 		Engine.Step(Play.Frame);
 		Level.Tap("start");
 		Play.ClimbTo("level3_1");
