@@ -75,13 +75,13 @@ namespace UnityEngine
 					b.started = true;
 					b.Message("Start");
 				}
-			foreach (MonoBehaviour b in Live()) if (b && b.started) b.Message("Update");
+			foreach (MonoBehaviour b in Live()) if (b.started) b.Message("Update");
 			foreach (Routine r in routines.ToList())
 			{
 				if (!r.owner) routines.Remove(r);
 				else if (r.frame < frameCount && Time.time >= r.resumeAt) r.Resume();
 			}
-			foreach (MonoBehaviour b in Live()) if (b && b.started) b.Message("LateUpdate");
+			foreach (MonoBehaviour b in Live()) if (b.started) b.Message("LateUpdate");
 			if (pendingLoad == null) return;
 			string scene = pendingLoad;
 			pendingLoad = null;
