@@ -59,7 +59,7 @@ public class DebugInfoController : Singleton<DebugInfoController>
 		// overwrite each other.
 		filePath = Application.persistentDataPath + "/DAY"+ 
 		DateTime.Now.Day+"TIME"+
-		DateTime.Now.Hour+DateTime.Now.Minute+".txt";
+		DateTime.Now.Hour+DateTime.Now.Minute.ToString("00")+".txt";
 		
 		List<string> fileLines = new List<string>();
 		
