@@ -28,7 +28,7 @@ public class DebugInfoController : Singleton<DebugInfoController>
 
 	void Start()
 	{
-		gc = GameplayController.Instance as GameplayController;
+		gc = GameplayController.Instance;
 		ts = TerrainSpawner.Instance;
 	}
 

@@ -79,8 +79,7 @@ public class HighScoreManager : Singleton<HighScoreManager>
 		{
 			if(a.highScoreEvent == _event)
 			{
-				float floatCounter = (float) eventCounter;
-				hsHandler.setAchievementProgress(a, floatCounter);
+				hsHandler.setAchievementProgress(a, eventCounter);
 			}
 		}
 	}
@@ -97,8 +96,7 @@ public class HighScoreManager : Singleton<HighScoreManager>
 		{
 			if(a.highScoreEvent == _event)
 			{
-				float floatCounter = (float) eventCounter;
-				hsHandler.increaseAchievementProgress(a, floatCounter);
+				hsHandler.increaseAchievementProgress(a, eventCounter);
 			}
 		}
 	}

@@ -112,7 +112,7 @@ public class PlayerScript : MonoBehaviour {
 				Debug.Log("SAVE HERE - CURR INDEX : " + script.currLevelIndex);
 				// Saves the checkpoint segment index under the shared key, which ResetManager
 				// deletes.
-				PlayerPrefs.SetInt((KeyHolder.Instance as KeyHolder).savedLevel, script.currLevelIndex);
+				PlayerPrefs.SetInt(KeyHolder.Instance.savedLevel, script.currLevelIndex);
 			}
 
 
